@@ -192,6 +192,11 @@ public class ChangeMissionScript : MonoBehaviour {
 						LevelLockLayer.SetActive(true);
 					}
 				}
+				// A mission's level page starts that mission at its saved wave, as the tutorial starts.
+				if(hit.collider.tag == "PlayLevel"){
+					Constants.WaveCount = Mathf.Max(PlayerPrefs.GetInt(GameControllerScript.MissionWaveCountKey(MissionIndex)), 1);
+					ShowLoading();
+				}
 				if(hit.collider.tag == "GameStartButton"){
 					
 					if(MissionIndex > 0){
