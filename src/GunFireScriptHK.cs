@@ -63,9 +63,7 @@ public class GunFireScriptHK : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		// The first magazine comes from AK47GunReload, while later reloads use HKGunReload, so the
-		// two sizes can differ.
-		Reload = Constants.AK47GunReload;
+		Reload = Constants.HKGunReload;
 		// A 0.1 second cadence, the fastest of these guns: up to ten shots a second.
 		HKFireTimer = CreateTimer(0.1f);
 	    HKFireTimer.StartTimer();

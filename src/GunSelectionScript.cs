@@ -85,10 +85,9 @@ public class GunSelectionScript : MonoBehaviour {
 				
 			}
 		}
-		 // Starts three entries from the end, so the level needs at least three guns or the index
-		 // goes negative. With 5 guns the start is index 2, and cycling runs 2, 3, 4, 2, and so
-		 // on.
-		 currentindex=GunsObjects.Count-3;
+		 // Starts at the level's first gun, so every gun the level holds, bought ones too, is
+		 // reached by cycling.
+		 currentindex=0;
 		CurrGunType=Guns[currentindex];
 		InitialIndex=currentindex;
 		maxcurrentindex=GunsObjects.Count-1;
@@ -134,7 +133,7 @@ public class GunSelectionScript : MonoBehaviour {
 			M4A1Image.SetActive(true);
 			
 		
-			(GameObject.Find("M4A1Gun")).GetComponent<GunFireScriptM4A1>().Reload=Constants.SniperGunReload;
+			(GameObject.Find("M4A1Gun")).GetComponent<GunFireScriptM4A1>().Reload=Constants.M4GunReload;
 		}
 		
 		else if(CurrGunType == GUN_TYPE.SNIPER)
@@ -177,8 +176,6 @@ public class GunSelectionScript : MonoBehaviour {
 						ZoomButton.GetComponent<ZoomButtonScript>().zoom=60;
 					    SelectedGun.SetActive(false);
 						currentindex++;
-						// Wraps back to InitialIndex rather than 0, so guns below the starting
-						// index are never reached.
 						if(currentindex>maxcurrentindex)
 						{
 							currentindex=InitialIndex;
@@ -252,7 +249,7 @@ public class GunSelectionScript : MonoBehaviour {
 							RocketLauncherImage.SetActive(false);
 							
 						
-							(GameObject.Find("M4A1Gun")).GetComponent<GunFireScriptM4A1>().Reload=Constants.SniperGunReload;
+							(GameObject.Find("M4A1Gun")).GetComponent<GunFireScriptM4A1>().Reload=Constants.M4GunReload;
 						}
 						else if(Constants.CurrentGunType==GUN_TYPE.SNIPER)
 						{

@@ -57,6 +57,7 @@ public class ZoomButtonScript : MonoBehaviour {
 							// Needs an active object named exactly "SniperGun" holding
 							// GunFireScriptSniper.
 							GameObject.Find("SniperGun").GetComponent<GunFireScriptSniper>().zoomOut=true;
+							GameObject.Find("SniperGun").GetComponent<GunFireScriptSniper>().StartCoroutine("PlayZoomAnimation");
 
 							CrossHairSelection.GetComponent<CrossHairSelectionScript>().IsZoomView = false;
 							CrossHairLarge.SetActive(false);
