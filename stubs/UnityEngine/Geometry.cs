@@ -100,13 +100,11 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Collider : Component {
-		public bool enabled = true;
 	}
 
 	// An axis-aligned box around the object's position plus center; neither rotation nor scale turns or grows it.
@@ -139,9 +137,9 @@ namespace UnityEngine {
 			float best = float.PositiveInfinity, d;
 			foreach (GameObject go in EngineHost.SceneObjects()) {
 				BoxCollider box = go.GetComponent<BoxCollider>();
-				if (box == null || !box.enabled || !go.activeInHierarchy || !box.Crosses(ray, out d) || d >= best) continue;
+				if (box == null || !go.activeInHierarchy || !box.Crosses(ray, out d) || d >= best) continue;
 				best = d;
-				hitInfo = new RaycastHit { collider = box, point = ray.GetPoint(d), distance = d };
+				hitInfo = new RaycastHit { collider = box, point = ray.GetPoint(d) };
 			}
 			return hitInfo.collider != null;
 		}

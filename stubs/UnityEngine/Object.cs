@@ -190,8 +190,6 @@ namespace UnityEngine {
 			set { eulerAngles = value.eulerAngles; }
 		}
 
-		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
-
 		public void LookAt(Transform target) { LookAt(target.position); }
 
 		public void LookAt(Vector3 worldPosition) {

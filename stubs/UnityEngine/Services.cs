@@ -104,8 +104,6 @@ namespace UnityEngine {
 		public static void InitState(int seed) { source = new System.Random(seed); }
 
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 	}
 
 	// OnGUI draws into the host's list of lines; a button is pressed when the host clicks its label this frame.
