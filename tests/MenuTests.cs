@@ -13,7 +13,7 @@ public class MenuTests : Play {
 		PlayerPrefs.UseFile(file);
 		Commands.Start();
 		Assert.Equal("game_music=1, game_sound=1, guns_unlocked=2, Level2_HKGUN=0, Level3_M4A1=0, Level3_SNIPER=0, levels_unlocked=0, mission1_wavecount=1, mission2_wavecount=0, mission3_wavecount=0, rate=0, sub_levels_unlocked=1",
-			string.Join(", ", File.ReadAllLines(file)).Replace("=", "="));
+			string.Join(", ", File.ReadAllLines(file)));
 		PlayerPrefs.SetInt(Constants.PLAYER_PREF_LEVELS_UNLOCKED, 2);
 		Do("tap SoundOnButton");
 

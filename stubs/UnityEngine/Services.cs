@@ -78,8 +78,6 @@ namespace UnityEngine {
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 
-		public static void DeleteAll() { values.Clear(); Save(); }
-
 		public static void Save() { if (file != null) File.WriteAllLines(file, values.Select(kv => kv.Key + "=" + kv.Value)); }
 	}
 
