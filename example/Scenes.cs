@@ -133,7 +133,10 @@ public static class Scenes {
 		selection.AK47Gun = ak47.gameObject;
 		selection.HKGun = Gun<GunFireScriptHK>("HKGun", view).gameObject;
 		selection.M9Gun = Gun<GunFireScriptM9>("M9Pistol", view).gameObject;
-		selection.RocketLauncher = Gun<GunFireScriptRocketLauncher>("Rocket_Launcher", view).gameObject;
+		// "Rocket_Launcher" is found by name whichever gun is in hand, so it stays active and the selection shows its model.
+		GameObject launcher = Gun<GunFireScriptRocketLauncher>("Rocket_Launcher", view).gameObject;
+		launcher.SetActive(true);
+		selection.RocketLauncher = Obj("RocketLauncherModel", launcher, active: false);
 		foreach (string image in new[] { "AK47Image", "HKImage", "M4A1Image", "SniperImage", "M9Image", "RocketLauncherImage", "ZoomLayer" })
 			typeof(GunSelectionScript).GetField(image).SetValue(selection, Obj(image, hud, 5, 0, 10, active: false));
 		MiniGunRotation minigun = Wire(ak47.gameObject.AddComponent<MiniGunRotation>());

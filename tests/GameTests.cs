@@ -199,7 +199,6 @@ public class GameTests : Play {
 		Level(1, 1);
 		Do("wait 1.5", "aim Head", "tap FireButton", "wait 4.5");
 		Assert.Equal(100, Script<GameControllerScript>("GameController").Score);
-		Select(GUN_TYPE.RocketLauncher);
 		Do("wait 60");
 		Assert.True(Constants.isGameOver && Shown("GameOverLayer"));
 		Assert.True(Script<ParticleSystem>("TankShot").isPlaying);

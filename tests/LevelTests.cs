@@ -83,11 +83,14 @@ public class LevelTests : Play {
 		Assert.Equal(stopped, tank.transform.position);
 		Assert.False(Shown("Tank"));
 
+		// The jeep and the gunship attack whichever gun is in hand.
+		Select(GUN_TYPE.AK47);
 		float health = Constants.PlayerHealth;
 		Do("wait 55");
 		Assert.True(Script<hoMove>("GunShip").isFiringState && Shown("Spark(Clone)"));
 		Assert.True(Vector3.Distance(Find("lowpoly jeep").transform.position, Find("EnemyLookAt").transform.position) < 10);
 		Assert.True(Constants.PlayerHealth < health - 4);
+		Select(GUN_TYPE.RocketLauncher);
 		Do("aim lowpoly jeep", "tap FireButton", "aim GunShip", "wait 1", "tap FireButton");
 		Assert.True(Script<GunFireScriptRocketLauncher>("Rocket_Launcher").fireCar);
 		Assert.Equal("7/10", Text("GunReloadText"));
