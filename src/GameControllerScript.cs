@@ -51,11 +51,7 @@ public class GameControllerScript : MonoBehaviour {
 
 	void Start () {
 		Constants.PlayerHealth = Constants.playerTotalHealth;
-		Constants.isGameOver = false;
-		Constants.IsLevelCompleted = false;
-		Constants.isGamePaused = false;
-		Constants.isGameSlow = false;
-		Time.timeScale = 1f;
+		ClearPlayState();
 
 		Constants.LevelCompletedKills = 0;
 		Constants.LevelCompletedHeadShots = 0;
@@ -184,11 +180,16 @@ public class GameControllerScript : MonoBehaviour {
 	}
 
 	void LeaveLevel (string scene) {
+		ClearPlayState();
+		Application.LoadLevel(scene);
+	}
+
+	// No game over, completion, pause or slow motion, at normal speed.
+	void ClearPlayState () {
 		Constants.isGameOver = false;
 		Constants.IsLevelCompleted = false;
 		Constants.isGamePaused = false;
 		Constants.isGameSlow = false;
 		Time.timeScale = 1f;
-		Application.LoadLevel(scene);
 	}
 }

@@ -243,22 +243,22 @@ namespace UnityEngine {
 			GameObject go = obj as GameObject;
 			if (go == null) {
 				Component c = (Component)obj;
-				if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
-				c.destroyed = true;
+				DestroyComponent(c);
 				c.gameObject.components.Remove(c);
-				behaviours.Remove(c as MonoBehaviour);
 				return;
 			}
 			foreach (GameObject part in Tree(go).ToArray()) {
-				foreach (Component c in part.components.ToArray()) {
-					if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
-					c.destroyed = true;
-					behaviours.Remove(c as MonoBehaviour);
-				}
+				foreach (Component c in part.components.ToArray()) DestroyComponent(c);
 				part.destroyed = true;
 				objects.Remove(part);
 			}
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+		}
+
+		static void DestroyComponent(Component c) {
+			if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+			c.destroyed = true;
+			behaviours.Remove(c as MonoBehaviour);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps) {
