@@ -115,12 +115,12 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 			EnemySoldierInitialpositions = GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemyLevel5Positions;
 		}
 
-		EnemyInitialPositionIndex = Random.Range(0,EnemySoldierInitialpositions.Length-1);
-		// Redraws until the dictionary entry is true, meaning the point is free. At least one free
-		// entry must exist in the drawn range.
+		EnemyInitialPositionIndex = Random.Range(0,EnemySoldierInitialpositions.Length);
+		// Redraws until the dictionary entry is true, meaning the point is free. At least one entry
+		// must be free.
 		while(!GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemySoldierInitialPositionDictionary[EnemyInitialPositionIndex])
 		{
-			EnemyInitialPositionIndex = Random.Range(0,EnemySoldierInitialpositions.Length-1);
+			EnemyInitialPositionIndex = Random.Range(0,EnemySoldierInitialpositions.Length);
 		}
 		Debug.Log ("Enemy Initial Position Index "+EnemyInitialPositionIndex);
 		GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemySoldierInitialPositionDictionary[EnemyInitialPositionIndex] = false;
@@ -188,7 +188,7 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 
 	void looktowardsplayer()
 	{
-			int fireIndex = Random.Range(0,anim.FireAnimations.Length-1);
+			int fireIndex = Random.Range(0,anim.FireAnimations.Length);
 			animation.CrossFade(anim.FireAnimations[fireIndex].name,0.1f);
 			HitBullet = true;
 			EnemyStartFiring();

@@ -96,15 +96,14 @@ public class CivilFighterEnemyScript : MonoBehaviour
 		{
 			EnemySoldierInitialpositions=GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemyLevel5Positions;
 		}
-		// The int overload of Random.Range excludes its upper bound, so with 5 positions this
-		// picks 0 to 3 and the last position is never chosen.
-		EnemyInitialPositionIndex = UnityEngine.Random.Range(0,EnemySoldierInitialpositions.Length-1);
+		// The int overload of Random.Range excludes its upper bound, so this picks any position.
+		EnemyInitialPositionIndex = UnityEngine.Random.Range(0,EnemySoldierInitialpositions.Length);
 		
-		// Keeps drawing until a free slot turns up; if every reachable slot is taken this loop
-		// never ends and Start hangs.
+		// Keeps drawing until a free slot turns up; if every slot is taken this loop never ends
+		// and Start hangs.
 		while(!GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemySoldierInitialPositionDictionary[EnemyInitialPositionIndex])
 		{
-			EnemyInitialPositionIndex = UnityEngine.Random.Range(0,EnemySoldierInitialpositions.Length - 1);
+			EnemyInitialPositionIndex = UnityEngine.Random.Range(0,EnemySoldierInitialpositions.Length);
 		}
 		Debug.Log("Enemy Initial Position Index "+EnemyInitialPositionIndex);
 		// Marks the slot as taken so later soldiers skip it; it is freed again when this soldier

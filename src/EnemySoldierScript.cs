@@ -80,10 +80,10 @@ public class EnemySoldierScript : MonoBehaviour {
             
             // Keeps drawing random indexes until one is marked true (free) in the shared
             // dictionary. The loop only ends once some spot is free.
-            EnemyInitialPositionIndex = Random.Range(0, EnemySoldierInitialpositions.Length - 1);
+            EnemyInitialPositionIndex = Random.Range(0, EnemySoldierInitialpositions.Length);
             while (GameObject.Find("EnemySoldierPositions").GetComponent<EnemyPositionController>().EnemySoldierInitialPositionDictionary[EnemyInitialPositionIndex] == false)
             {
-                EnemyInitialPositionIndex = Random.Range(0, EnemySoldierInitialpositions.Length - 1);
+                EnemyInitialPositionIndex = Random.Range(0, EnemySoldierInitialpositions.Length);
             }
             Debug.Log ("Enemy Initial Position Index " + EnemyInitialPositionIndex);
             // Claims the spot right after choosing it, so soldiers that start later skip it. It is

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -154,6 +155,20 @@ public class GameTests : Play {
 			if (Vector3.Distance(starts[i], Vector3.zero) > 60) Assert.InRange(moved.magnitude, 0.5f, 5.7f);
 			else Assert.Equal(0, moved.magnitude);
 		}
+	}
+
+	// A level with one spawn point a soldier: each soldier draws from all the points, the last one too.
+	[Fact]
+	public async Task ThreeSpawnPointsHoldTheThreeSoldiers() {
+		Launch();
+		PlayerPrefs.SetInt(Constants.PLAYER_PREF_TRAINING, 0);
+		Constants.LevelCount = 0;
+		EngineHost.LoadScene("main_scene");
+		EnemyPositionController positions = Script<EnemyPositionController>("EnemySoldierPositions");
+		positions.EnemySoldierInitialPositions = positions.EnemySoldierInitialPositions.Take(3).ToArray();
+		Task start = Task.Run(() => Do("wait 0.1"));
+		Assert.Same(start, await Task.WhenAny(start, Task.Delay(5000)));
+		Assert.All(positions.EnemySoldierInitialPositionDictionary.Values, Assert.False);
 	}
 
 	[Fact]
