@@ -152,6 +152,7 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 		if(distancetotarget > 60f)
 		{
 		HitBullet = false;
+		isFiring = false;
 		
 		if(!isDestroyed && MoveCompleted)
 	{	

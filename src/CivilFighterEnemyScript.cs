@@ -162,6 +162,7 @@ public class CivilFighterEnemyScript : MonoBehaviour
 		// starts only after the previous walk and its 5 second pause.
 		if ((dist > 60) && (!isDestroyed) && (MoveCompleted))
 		{
+			isFiring = false;
 			MoveEnemyRandomly();
 			MoveCompleted=false;
 		}
@@ -180,8 +181,8 @@ public class CivilFighterEnemyScript : MonoBehaviour
 		
 		
 		if(!isDestroyed){
-			// isFiring is never cleared, so once the player has come close the soldier keeps
-			// firing on every timer tick even after the player moves away.
+			// isFiring is cleared on the first frame beyond 60 units, when the soldier starts to
+			// wander again.
 			if( (isFiring && !Constants.isGameOver && !Constants.isGamePaused && SoldierFireTimer.Toggle()))
 			{
 				EnemySoldierMuzzle.particleSystem.Play();

@@ -122,6 +122,7 @@ public class EnemySoldierScript : MonoBehaviour {
             if (dist > 60)
             {
                 HitBullet = false;
+                isFiring = false;
                 // MoveCompleted starts true in Start, so the first frame out of range starts a
                 // wander. It only becomes true again 5 seconds after a walk ends.
                 if (!isDestroyed && MoveCompleted)

@@ -155,6 +155,17 @@ public class GameTests : Play {
 			if (Vector3.Distance(starts[i], Vector3.zero) > 60) Assert.InRange(moved.magnitude, 0.5f, 5.7f);
 			else Assert.Equal(0, moved.magnitude);
 		}
+
+		// The player comes within 60 units of all three soldiers, then moves away: they shoot only while he is in range.
+		Transform player = Find("Player").transform;
+		player.position = new Vector3(0, 0, 80);
+		float health = Constants.PlayerHealth;
+		Do("wait 1.1");
+		Assert.True(Constants.PlayerHealth <= health - 3);
+		player.position = new Vector3(0, 0, -200);
+		health = Constants.PlayerHealth;
+		Do("wait 3");
+		Assert.Equal(health, Constants.PlayerHealth);
 	}
 
 	// A level with one spawn point a soldier: each soldier draws from all the points, the last one too.
