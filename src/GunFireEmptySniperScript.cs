@@ -10,6 +10,7 @@ public class GunFireEmptySniperScript : MonoBehaviour {
 
 
 	public float Reload ;
+	bool isReloading;
 	public GameObject prefab_timer;
 	
 	private Timer EmptyFireTimer;
@@ -27,6 +28,11 @@ public class GunFireEmptySniperScript : MonoBehaviour {
 	    EmptyFireTimer.StartTimer();
 		
 
+	}
+	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
 	}
 	
 	// Update is called once per frame
@@ -47,6 +53,7 @@ public class GunFireEmptySniperScript : MonoBehaviour {
 		Constants.SniperGunFired = Constants.SniperGunReload;
 		
 		Reload = Constants.SniperGunReload;
+		isReloading = false;
 		
 	}
 	
@@ -122,11 +129,11 @@ public class GunFireEmptySniperScript : MonoBehaviour {
 				}
 			
 		}
-		else
+		else if(!isReloading)
 		{
 		
-			// Called on every Fire while empty, so several reload coroutines can be running at
-			// once; each one refills the same value.
+			// Started once while empty; the flag lets no second reload run beside it.
+			isReloading = true;
 			StartCoroutine(ReloadGun());
 				
 		}

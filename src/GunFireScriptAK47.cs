@@ -47,6 +47,7 @@ public class GunFireScriptAK47 : MonoBehaviour {
 
 
 	public float Reload ;
+	bool isReloading;
 	
 	
 	public GameObject AK47MuzzleFlash;
@@ -78,6 +79,11 @@ public class GunFireScriptAK47 : MonoBehaviour {
 		DieAnimation =false;
 	}
 	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	
@@ -93,6 +99,7 @@ public class GunFireScriptAK47 : MonoBehaviour {
 		
 		// Refills from AK47GunReload, the same value Start uses.
 		Reload = Constants.AK47GunReload;
+		isReloading = false;
 		
 	}
 	
@@ -239,10 +246,11 @@ public class GunFireScriptAK47 : MonoBehaviour {
 				}
 			
 		}
-		else
+		else if(!isReloading)
 		{
 			// Stops the flash so it does not keep looping while the gun is empty.
 			AK47MuzzleFlash.particleSystem.Stop();
+			isReloading = true;
 			StartCoroutine(ReloadGun());
 			
 		}

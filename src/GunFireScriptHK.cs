@@ -46,6 +46,7 @@ public class GunFireScriptHK : MonoBehaviour {
 
 
 	public float Reload ;
+	bool isReloading;
 	public GameObject prefab_timer;
 	
 	private Timer HKFireTimer;
@@ -70,6 +71,11 @@ public class GunFireScriptHK : MonoBehaviour {
 		
 	}
 	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	
@@ -84,6 +90,7 @@ public class GunFireScriptHK : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		
 		Reload = Constants.HKGunReload;
+		isReloading = false;
 		
 	}
 	
@@ -224,9 +231,10 @@ public class GunFireScriptHK : MonoBehaviour {
 				}
 			
 		}
-		else
+		else if(!isReloading)
 		{
 		   // This gun does not stop its muzzle flash before reloading.
+		   isReloading = true;
 		   StartCoroutine(ReloadGun());
 			
 		}

@@ -47,6 +47,7 @@ public class GunFireScriptM4A1 : MonoBehaviour {
 
 
 	public float Reload ;
+	bool isReloading;
 	public GameObject M4A1MuzzleFlash;
 	
 	public GameObject HolesPrefab;
@@ -67,6 +68,11 @@ public class GunFireScriptM4A1 : MonoBehaviour {
 	    M4A1FireTimer.StartTimer();
 	}
 	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	
@@ -81,6 +87,7 @@ public class GunFireScriptM4A1 : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		
 		Reload = Constants.M4GunReload;
+		isReloading = false;
 		
 	}
 	
@@ -226,11 +233,11 @@ public class GunFireScriptM4A1 : MonoBehaviour {
 				}
 		    
 		}
-		else
+		else if(!isReloading)
 		{
 			// The flash is stopped before the reload so it does not keep playing while empty.
 			M4A1MuzzleFlash.particleSystem.Stop();
-			
+			isReloading = true;
 			 StartCoroutine(ReloadGun());
 			
 		}

@@ -29,6 +29,7 @@ public class GunFireScriptM9 : MonoBehaviour {
 	public AK47GunAnimations Anim;
 	RaycastHit hit;
 	public float Reload;
+	bool isReloading;
 	public GameObject prefab_timer;
 	Timer M9FireTimer;
 	
@@ -53,14 +54,19 @@ public class GunFireScriptM9 : MonoBehaviour {
 		M9FireTimer.StartTimer();
 	}
 	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 		
 	}
 	
 	/// <summary>
-	/// Plays the reload clip and refills after 2 seconds. Fire keeps starting this coroutine each
-	/// time it is called on an empty magazine until the refill lands.
+	/// Plays the reload clip and refills after 2 seconds. Fire starts this coroutine once while the
+	/// magazine is empty, until the refill lands.
 	/// </summary>
 	IEnumerator ReloadGun()
 	{
@@ -70,6 +76,7 @@ public class GunFireScriptM9 : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		
 		Reload = Constants.AK47GunReload;
+		isReloading = false;
 		
 	}
 	
@@ -187,8 +194,8 @@ public class GunFireScriptM9 : MonoBehaviour {
 				
 				Debug.Log ("Firing bullet new ");
 			}
-		} else {
-			
+		} else if (!isReloading) {
+			isReloading = true;
 			StartCoroutine (ReloadGun ());
 		}
 	}

@@ -21,6 +21,7 @@ public class GunFireScriptRocketLauncher : MonoBehaviour {
 	private RaycastHit hit;
 
 	public float Reload ;
+	bool isReloading;
 	public bool fireCar;
 
 	public GameObject RocketMuzzleFlash;
@@ -44,6 +45,7 @@ public class GunFireScriptRocketLauncher : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 
 		Reload = Constants.RocketLauncherBullet;
+		isReloading = false;
 	}
 
 	public void FireOneShot()
@@ -81,8 +83,9 @@ public class GunFireScriptRocketLauncher : MonoBehaviour {
 				Reload--;
 			}
 		}
-		else
+		else if(!isReloading)
 		{
+			isReloading = true;
 			StartCoroutine(ReloadGun());
 		}
 	}

@@ -29,6 +29,7 @@ public class GunFireScriptSniper : MonoBehaviour {
 	public SniperGunAnimations Anim;
 	RaycastHit hit;
 	public float Reload;
+	bool isReloading;
 	public GameObject prefab_timer;
 	Timer SniperFireTimer;
 	
@@ -50,14 +51,19 @@ public class GunFireScriptSniper : MonoBehaviour {
 		SniperFireTimer.StartTimer();
 	}
 	
+	// A reload cut short when the gun was put away starts again at the next Fire.
+	void OnEnable () {
+		isReloading = false;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 		
 	}
 	
 	/// <summary>
-	/// Refills to SniperGunReload after 2 s. Repeated calls to Fire on an empty magazine start more
-	/// of these coroutines.
+	/// Refills to SniperGunReload after 2 s. Repeated calls to Fire on an empty magazine start no
+	/// second one while it runs.
 	/// </summary>
 	IEnumerator ReloadGun()
 	{
@@ -67,6 +73,7 @@ public class GunFireScriptSniper : MonoBehaviour {
 		yield return new WaitForSeconds(2);
 		
 		Reload = Constants.SniperGunReload;
+		isReloading = false;
 		
 	}
 	
@@ -181,8 +188,8 @@ public class GunFireScriptSniper : MonoBehaviour {
 				
 				Debug.Log ("Firing bullet new ");
 			}
-		} else {
-			
+		} else if (!isReloading) {
+			isReloading = true;
 			StartCoroutine (ReloadGun ());
 		}
 	}

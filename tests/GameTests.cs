@@ -46,6 +46,25 @@ public class GameTests : Play {
 		Assert.Equal("24/24", Text("GunReloadText"));
 	}
 
+	// Fire held on an empty magazine starts one reload, so the shots after it count down from a full magazine.
+	[Fact]
+	public void FireHeldOnAnEmptyMagazineReloadsItOnce() {
+		Launch((Constants.PLAYER_PREF_LEVELS_UNLOCKED, 3), (HK, 1), (M4A1, 1), (Sniper, 1));
+		Level(3, 1);
+		foreach (var (gun, emptied, left) in new[] { (GUN_TYPE.M4A1, 4.8, "19/24"), (GUN_TYPE.HKGUN, 1.8, "7/18"), (GUN_TYPE.M9GUN, 4.5, "11/15"), (GUN_TYPE.AK47, 3.75, "11/15"), (GUN_TYPE.SNIPER, 4, "6/8") }) {
+			Select(gun);
+			Do("aim Tank", "hold FireButton " + (emptied + 1), "wait 1.6", "hold FireButton 1");
+			Assert.Equal(left, Text("GunReloadText"));
+		}
+		// A gun put away while it reloads reloads again when it is next emptied.
+		Select(GUN_TYPE.HKGUN);
+		Do("hold FireButton 2.5");
+		Select(GUN_TYPE.M9GUN);
+		Select(GUN_TYPE.HKGUN);
+		Do("hold FireButton 2.5", "wait 2.1");
+		Assert.Equal("18/18", Text("GunReloadText"));
+	}
+
 	[Fact]
 	public void ShotsHurtSoldiersAndAHeadShotKillSlowsTimeShowsTheKillCameraAndBanner() {
 		Launch((M4A1, 1), (Sniper, 1));
