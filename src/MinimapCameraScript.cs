@@ -18,5 +18,6 @@ public class MinimapCameraScript : MonoBehaviour {
 	void Update () 
 	{
 			CameraPosition = Player.transform.position.x;
+			transform.position = new Vector3(CameraPosition, transform.position.y, transform.position.z);
 	}
 }
