@@ -266,11 +266,12 @@ public class CivilFighterEnemyScript : MonoBehaviour
 	
 	/// <summary>
 	/// Each timer is its own instantiated object carrying a Timer component, with delay_ in
-	/// seconds.
+	/// seconds. It hangs under the soldier, so it goes when the soldier is destroyed.
 	/// </summary>
 	private Timer CreateTimer(float delay_)
 	{
 		GameObject timerGo = (GameObject) Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+		timerGo.transform.parent = transform;
 		Timer result = timerGo.GetComponent<Timer>();
 		result.SetTimeDuration (delay_);
 		

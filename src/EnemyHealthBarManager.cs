@@ -58,8 +58,7 @@ public class EnemyHealthBarManager : MonoBehaviour {
 		}
 		else if(Constants.CurrentGunType == GUN_TYPE.M9GUN)
 		{
-			// The M9 uses its reload constant in place of a bullet damage factor.
-			newWidth = Constants.M9GunReload/Constants.EnemyHealth;
+			newWidth = Constants.PlayerBulletFactorM9/Constants.EnemyHealth;
 		}
 		else if(Constants.CurrentGunType == GUN_TYPE.SNIPER)
 		{

@@ -215,6 +215,7 @@ public class EnemySoldierScript : MonoBehaviour {
     private Timer CreateTimer(float delay_)
     {
         GameObject ptimer = (GameObject)Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+        ptimer.transform.parent = transform;
         Timer timer_ = ptimer.GetComponent<Timer>();
         timer_.SetTimeDuration(delay_);
         return timer_;

@@ -174,9 +174,7 @@ public class GunFireScriptAK47 : MonoBehaviour {
 				
 			}
 			
-			// This is a separate if rather than an else-if: its else branch runs for every tag
-			// except body, so a head hit also leaves bullet holes.
-			if( hit.collider.tag == "EnemySoldierBody"){
+			else if( hit.collider.tag == "EnemySoldierBody"){
 				
 				GameObject Blood1 = (GameObject)Object.Instantiate(BloodSplitEnemy, hit.point, transform.rotation);
 			

@@ -157,9 +157,7 @@ public class GunFireScriptHK : MonoBehaviour {
 				
 			 }
 			
-			// This is not an else-if, so a head hit also falls into the else below and leaves
-			// holes.
-			if( hit.collider.tag == "EnemySoldierBody"){
+			else if( hit.collider.tag == "EnemySoldierBody"){
 				
 				GameObject Blood1 = (GameObject)Object.Instantiate(BloodSplitEnemy, hit.point, transform.rotation);
 			

@@ -158,8 +158,7 @@ public class GunFireScriptM4A1 : MonoBehaviour {
 				
 			 }
 			
-			// This is an independent if, so its else also runs on head hits and places holes.
-			if( hit.collider.tag == "EnemySoldierBody"){
+			else if( hit.collider.tag == "EnemySoldierBody"){
 				
 				GameObject Blood1 = (GameObject)Object.Instantiate(BloodSplitEnemy, hit.point, transform.rotation);
 			

@@ -139,9 +139,7 @@ public class GunFireScriptM9 : MonoBehaviour {
 			}
 			
 			
-			// This is a separate if, not an else-if. A head hit also falls through to the else
-			// below and leaves bullet holes.
-			if(hit.collider.tag=="EnemySoldierBody") {
+			else if(hit.collider.tag=="EnemySoldierBody") {
 				GameObject CloneSoldierBlood=  (GameObject)Instantiate(BloodSplitEnemy,
 					                                                       hit.point,
 				                                                       transform.rotation);

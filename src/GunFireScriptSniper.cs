@@ -134,8 +134,7 @@ public class GunFireScriptSniper : MonoBehaviour {
 			}
 			
 			
-			// Not an else-if, so a head hit still reaches the else branch and spawns holes.
-			if(hit.collider.tag=="EnemySoldierBody") {
+			else if(hit.collider.tag=="EnemySoldierBody") {
 				GameObject CloneSoldierBlood=  (GameObject)Instantiate(BloodSplitEnemy,
 					                                                       hit.point,
 				                                                       transform.rotation);
