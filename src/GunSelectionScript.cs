@@ -175,6 +175,9 @@ public class GunSelectionScript : MonoBehaviour {
 						// Switching guns resets the zoom value to 60.
 						ZoomButton.GetComponent<ZoomButtonScript>().zoom=60;
 					    SelectedGun.SetActive(false);
+						// Putting the gun away stops its TimeReset, so a head shot's slow motion ends here.
+						Time.timeScale = 1f;
+						Constants.isGameSlow = false;
 						currentindex++;
 						if(currentindex>maxcurrentindex)
 						{

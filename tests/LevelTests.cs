@@ -65,6 +65,9 @@ public class LevelTests : Play {
 		Assert.Equal(100, Script<GameControllerScript>("GameController").Score);
 		Assert.True(Shown("CivilFighter(Clone)"));
 		Assert.Equal(3, free.Values.Count(f => !f));
+		// A gun switch in the head shot's slow motion puts away the gun that would end it.
+		Do("tap GunSelectionButton", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
