@@ -149,6 +149,7 @@ public class EnemySoldierScript : MonoBehaviour {
                     // Damage is applied each time the fire timer toggles true, not per visible
                     // shot.
                     Constants.PlayerHealth -= Constants.SoldierBulletHitPlayerHealthFactor;
+                    GameObject.Find("Broadcaster").GetComponent<EventBroadcaster>().SoldierBulletCollidePlayer();
                 }
             }
     }

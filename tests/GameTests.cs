@@ -181,6 +181,7 @@ public class GameTests : Play {
 		float health = Constants.PlayerHealth;
 		Do("wait 1.1");
 		Assert.True(Constants.PlayerHealth <= health - 3);
+		Assert.Equal(Constants.PlayerHealth / Constants.playerTotalHealth, Find("HealthBar").transform.localScale.x, 4);
 		player.position = new Vector3(0, 0, -200);
 		health = Constants.PlayerHealth;
 		Do("wait 3");
