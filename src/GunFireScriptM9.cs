@@ -65,8 +65,8 @@ public class GunFireScriptM9 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plays the reload clip and refills after 2 seconds. Fire starts this coroutine once while the
-	/// magazine is empty, until the refill lands.
+	/// Plays the reload clip and refills after 2 seconds. Fire starts it once while the magazine is
+	/// empty.
 	/// </summary>
 	IEnumerator ReloadGun()
 	{
