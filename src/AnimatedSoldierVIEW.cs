@@ -90,8 +90,8 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 	void  Start (){
 		
 		
-		GameObject EnemySoldierOBJ = GameObject.FindGameObjectWithTag("Player");
-              target = EnemySoldierOBJ.transform;
+		GameObject targetObj = GameObject.FindGameObjectWithTag("Player");
+              target = targetObj.transform;
 		MoveCompleted = true;
 		Player = GameObject.Find("Player").transform;
 		// Any LevelCount outside 0 to 4 keeps the array set in the inspector.
@@ -209,16 +209,16 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 		 // position, so roaming never drifts further.
 		 rx = Random.Range(-4,4);
 		 rz = Random.Range(-4,4);
-		Vector3 testv = EnemyFirstPosition;
+		Vector3 RandomPosition = EnemyFirstPosition;
 		
-		testv.x = EnemyFirstPosition.x + rx;
-		testv.z = EnemyFirstPosition.z +rz;
-		float dd = Vector3.Distance(EnemyFirstPosition, testv);
-		transform.LookAt(testv);
+		RandomPosition.x = EnemyFirstPosition.x + rx;
+		RandomPosition.z = EnemyFirstPosition.z +rz;
+		float dd = Vector3.Distance(EnemyFirstPosition, RandomPosition);
+		transform.LookAt(RandomPosition);
 		
 		// iTween calls "stopanimation" by name when the move ends, so renaming that method breaks
 		// the roaming cycle.
-		iTween.MoveTo(gameObject,iTween.Hash("position",testv,"EaseType","linear","speed",5f,"oncomplete","stopanimation"));
+		iTween.MoveTo(gameObject,iTween.Hash("position",RandomPosition,"EaseType","linear","speed",5f,"oncomplete","stopanimation"));
 		animation.CrossFade(anim.walk.name, 0.1f);
 		
 		}

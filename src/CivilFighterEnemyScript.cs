@@ -70,8 +70,8 @@ public class CivilFighterEnemyScript : MonoBehaviour
 	
 	void Start ()
 	{
-		GameObject gos = GameObject.FindGameObjectWithTag("Player");
-		target = gos.transform;
+		GameObject targetObj = GameObject.FindGameObjectWithTag("Player");
+		target = targetObj.transform;
 		MoveCompleted=true;
 		Player=GameObject.Find("Player").transform;
 		// Only level counts 0 to 4 pick a position array; any other value leaves

@@ -143,8 +143,8 @@ public class GunFireEmptySniperScript : MonoBehaviour {
 	
 	
 	Timer CreateTimer(float delay_) {
-		GameObject bomb_ = (GameObject)Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
-		Timer t_ = bomb_.GetComponent<Timer>();
+		GameObject timerGameObj = (GameObject)Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
+		Timer t_ = timerGameObj.GetComponent<Timer>();
 		t_.SetTimeDuration(delay_);
 		return t_;
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class HealthBarManager : MonoBehaviour {
 
     Renderer renderer;
-    private ENEMY_TYPE eneyTYpe;
+    private ENEMY_TYPE enemyType;
     // Use this for initialization
     void Start()
     {
@@ -32,7 +32,7 @@ public class HealthBarManager : MonoBehaviour {
 
     void ManageHealthBarSoldierBullet()
     {
-        eneyTYpe = ENEMY_TYPE.ENEMY_SOLDIER;
+        enemyType = ENEMY_TYPE.ENEMY_SOLDIER;
         ManageHealthBar();
     }
 
