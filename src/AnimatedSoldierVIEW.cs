@@ -213,7 +213,6 @@ public class AnimatedSoldierVIEW : MonoBehaviour
 		
 		RandomPosition.x = EnemyFirstPosition.x + rx;
 		RandomPosition.z = EnemyFirstPosition.z +rz;
-		float dd = Vector3.Distance(EnemyFirstPosition, RandomPosition);
 		transform.LookAt(RandomPosition);
 		
 		// iTween calls "stopanimation" by name when the move ends, so renaming that method breaks

@@ -229,7 +229,6 @@ public class CivilFighterEnemyScript : MonoBehaviour
 			Vector3 pos = EnemyFirstPosition;
 			pos.x = pos.x + rx;
 			pos.z = pos.z + rz;
-			float dist = Vector3.Distance(EnemyFirstPosition,pos);
 			gameObject.transform.LookAt(pos);
 			// iTween calls stopanimation by name through SendMessage when the move ends, so that
 			// method must keep its name.

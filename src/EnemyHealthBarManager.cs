@@ -18,7 +18,6 @@ public class EnemyHealthBarManager : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		float localV = 0;
 		
 		Debug.Log("Event called");
 		

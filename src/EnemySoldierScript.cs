@@ -180,7 +180,6 @@ public class EnemySoldierScript : MonoBehaviour {
             Vector3 RandomPosition = EnemyFirstPosition;
             RandomPosition.x = RandomPosition.x + rx;
             RandomPosition.z = RandomPosition.z + rz;
-            float RandomPosDistance = Vector3.Distance(EnemyFirstPosition, RandomPosition);
             gameObject.transform.LookAt(RandomPosition);
             // iTween calls "stopanimation" by name when the move finishes, so renaming that method
             // ends the walk cycle. At speed 5, the 3.6-unit example takes about 0.72 s.

@@ -38,7 +38,6 @@ public class FPSGunRotation : MonoBehaviour
                     // quarter, pitch the gun. The lower-left quarter is ignored.
                     if (Input.GetTouch(i).position.x > (w / 4))
                     {
-                        Touch TouchScreenPos = Input.GetTouch(i);
                         rotationY += Input.GetTouch(i).deltaPosition.y * sensitivityY;
                         rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
                         // Negated so that dragging up tilts upward. For example, a 20-pixel drag
@@ -51,7 +50,6 @@ public class FPSGunRotation : MonoBehaviour
                         if (Input.GetTouch(i).position.y > h / 2)
                         {
 
-                            Touch TouchPos = Input.GetTouch(i);
                             rotationY += Input.GetTouch(i).deltaPosition.y * sensitivityY;
                             rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
                             transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0);
