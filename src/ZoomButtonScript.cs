@@ -61,7 +61,7 @@ public class ZoomButtonScript : MonoBehaviour {
 
 							CrossHairSelection.GetComponent<CrossHairSelectionScript>().IsZoomView = false;
 							CrossHairLarge.SetActive(false);
-							zoom = 60;
+							zoom = normal;
 						}
 					}
 
@@ -78,7 +78,7 @@ public class ZoomButtonScript : MonoBehaviour {
 						}
 						else if(!isZoomed)
 						{
-							zoom = 60;
+							zoom = normal;
 							
 						}
 					}
@@ -95,7 +95,7 @@ public class ZoomButtonScript : MonoBehaviour {
 						}
 						else if(!isZoomed)
 						{
-							zoom = 60;
+							zoom = normal;
 							
 						}
 					}
@@ -113,7 +113,7 @@ public class ZoomButtonScript : MonoBehaviour {
 						}
 						else if(!isZoomed)
 						{
-							zoom = 60;
+							zoom = normal;
 							
 						}
 					}
@@ -130,7 +130,7 @@ public class ZoomButtonScript : MonoBehaviour {
 						}
 						else if(!isZoomed)
 						{
-							zoom = 60;
+							zoom = normal;
 							
 						}
 
